@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using AG110_BaseApplication;
+using Engine;
+using Utils;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class AppTests
+{
+    [Fact]
+    public void StartShowsTheGameWorldOnBlackWithTheRedExitText()
+    {
+        using var app = new App();
+        app.RunOneFrame();
+        app.RunOneFrame();
+
+        Assert.IsType<AG110_BaseApplication.Game>(DE.World);
+        Assert.True(app.IsMouseVisible);
+        var size = app.GraphicsDevice.PresentationParameters;
+        var pixels = new Color[size.BackBufferWidth * size.BackBufferHeight];
+        app.GraphicsDevice.GetBackBufferData(pixels);
+        Assert.Equal(Color.Black, pixels[300 * size.BackBufferWidth + 300]);
+        var red = 0;
+        for (var y = 10; y < 30; y++)
+            for (var x = 10; x < 200; x++)
+                if (pixels[y * size.BackBufferWidth + x].R > 128 && pixels[y * size.BackBufferWidth + x].G < 64)
+                    red++;
+        Assert.True(red > 50, $"{red} red pixels");
+    }
+
+    [Fact]
+    public void EscapeEndsTheRun()
+    {
+        using var app = new App();
+        Assert.True(Xdo.RunWithInput(app, "mousemove --window {0} 300 300 " + Xdo.Key("Escape")));
+    }
+
+    private class ProbeWorld : World
+    {
+        public bool Began;
+        public override void Begin()
+        {
+            Began = true;
+        }
+    }
+
+    [Fact]
+    public void SettingTheWorldEndsTheOldAndBeginsTheNew()
+    {
+        using var app = new App();
+        app.RunOneFrame();
+        var probe = new ProbeWorld();
+
+        DE.World = probe;
+
+        Assert.True(probe.Began);
+        Assert.Throws<KeyNotFoundException>(() => new Text("font", Vector2.Zero, "Times12", "x", Color.Red));
+        app.RunOneFrame();
+        Assert.Same(probe, DE.World);
+    }
+}
