@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using AG110_BaseApplication;
@@ -13,8 +12,7 @@ public class AppTests
     [Fact]
     public void StartShowsTheGameWorldOnBlackWithTheRedExitText()
     {
-        using var app = new App();
-        app.RunOneFrame();
+        var app = Xdo.NewApp();
         app.RunOneFrame();
 
         Assert.IsType<AG110_BaseApplication.Game>(DE.World);
@@ -34,7 +32,7 @@ public class AppTests
     [Fact]
     public void EscapeEndsTheRun()
     {
-        using var app = new App();
+        var app = Xdo.NewApp();
         Assert.True(Xdo.RunWithInput(app, "mousemove --window {0} 300 300 " + Xdo.Key("Escape")));
     }
 
@@ -50,8 +48,7 @@ public class AppTests
     [Fact]
     public void SettingTheWorldEndsTheOldAndBeginsTheNew()
     {
-        using var app = new App();
-        app.RunOneFrame();
+        var app = Xdo.NewApp();
         var probe = new ProbeWorld();
 
         DE.World = probe;
