@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Reflection;
 using System.Threading;
 using AG110_BaseApplication;
+using LineDraw;
 
 /// <summary>
 /// Starts games for the tests and drives the real game loop with X input from xdotool, as a user would.
@@ -18,6 +20,9 @@ public static class Xdo
     /// </summary>
     public static App NewApp()
     {
+        // LineDrawer keeps the texel of the first device it draws on, as a program has one; each
+        // test game has a device of its own.
+        typeof(LineDrawer).GetField("blank", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         var app = new App();
         Apps.Add(app);
         app.Window.Title = $"test game {Apps.Count}";

@@ -64,9 +64,9 @@ namespace LineDraw
             }
             else
             {
-                // After MoveTo, the new line starts at the moved-to point. Otherwise it continues
-                // from the end of the last stored line.
-                Vector2 lasPoint = _shouldMoveTo ? _lineStart : _lines[_lines.Count - 1].endPoint;
+                // After MoveTo, or on a path emptied by Clear, the new line starts at _lineStart.
+                // Otherwise it continues from the end of the last stored line.
+                Vector2 lasPoint = _shouldMoveTo || _lines.Count == 0 ? _lineStart : _lines[_lines.Count - 1].endPoint;
                 _lines.Add(new Line(lasPoint, endPoint, (float)_lineWidth, _lineColor));
             }
 
