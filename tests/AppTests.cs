@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using AG110_BaseApplication;
+using AG110_BaseApplication.ExampleObjects;
 using Engine;
 using Utils;
 using Xunit;
@@ -57,5 +58,25 @@ public class AppTests
         Assert.Throws<KeyNotFoundException>(() => new Text("font", Vector2.Zero, "Times12", "x", Color.Red));
         app.RunOneFrame();
         Assert.Same(probe, DE.World);
+    }
+
+    [Fact]
+    public void ExampleObjectMovesSpinsAndBouncesInsideTheCamera()
+    {
+        var app = Xdo.NewApp();
+        Library.LoadImages("Images/", "ball2");
+        var ball = new ExampleGameObject("ball", new Vector2(100, 100));
+        var atEdge = new ExampleGameObject("ball", new Vector2(DE.Camera.Width - 17, DE.Camera.Height - 17));
+        DE.World.Add(ball);
+        DE.World.Add(atEdge);
+
+        for (var frame = 0; frame < 6; frame++)
+            app.RunOneFrame();
+
+        Assert.True(ball.Graphic.Rotation > 0);
+        Assert.Equal(50 * ball.Graphic.Rotation, ball.X - 100, 1);
+        Assert.Equal(50 * ball.Graphic.Rotation, ball.Y - 100, 1);
+        Assert.Equal(ball.Position, ball.Graphic.Position);
+        Assert.Equal(new Vector2(-200, -200), atEdge.Velocity);
     }
 }
