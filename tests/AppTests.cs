@@ -40,9 +40,14 @@ public class AppTests
     private class ProbeWorld : World
     {
         public bool Began;
+        public bool Updated;
         public override void Begin()
         {
             Began = true;
+        }
+        public override void Update()
+        {
+            Updated = true;
         }
     }
 
@@ -57,7 +62,7 @@ public class AppTests
         Assert.True(probe.Began);
         Assert.Throws<KeyNotFoundException>(() => new Text("font", Vector2.Zero, "Times12", "x", Color.Red));
         app.RunOneFrame();
-        Assert.Same(probe, DE.World);
+        Assert.True(probe.Updated);
     }
 
     [Fact]

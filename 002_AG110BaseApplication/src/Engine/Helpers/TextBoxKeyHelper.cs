@@ -17,7 +17,7 @@ namespace Engine.Helpers
             for (var key = Keys.A; key <= Keys.Z; key++)
                 mapping[key] = key.ToString();
             for (var key = Keys.D0; key <= Keys.D9; key++)
-                mapping[key] = ((int)(key - Keys.D0)).ToString();
+                mapping[key] = (key - Keys.D0).ToString();
 
             return mapping;
         }
