@@ -220,9 +220,9 @@ namespace LineDraw
                 if (temp < 20)
                     temp = 20;
 
-                // Below radius 100, the bar width shrinks in proportion. For example, radius 50
-                // gives width 16.
-                Rec.Width = (int)(32 * (Radius / 100));
+                // Below radius 100, the bar width shrinks in proportion, down to the width for
+                // radius 20. For example, radius 50 gives width 16, and radius 2 gives width 6.
+                Rec.Width = (int)(32 * (temp / 100));
             }
             Rec.X = (int)(Center.X - Rec.Width / 2);
             Rec.Y = (int)(Center.Y - Radius);
