@@ -66,8 +66,8 @@ namespace LineDraw
             {
                 // After MoveTo, or on a path emptied by Clear, the new line starts at _lineStart.
                 // Otherwise it continues from the end of the last stored line.
-                Vector2 lasPoint = _shouldMoveTo || _lines.Count == 0 ? _lineStart : _lines[_lines.Count - 1].endPoint;
-                _lines.Add(new Line(lasPoint, endPoint, (float)_lineWidth, _lineColor));
+                Vector2 lastPoint = _shouldMoveTo || _lines.Count == 0 ? _lineStart : _lines[_lines.Count - 1].endPoint;
+                _lines.Add(new Line(lastPoint, endPoint, (float)_lineWidth, _lineColor));
             }
 
             // MoveTo applies only to the next LineTo.
@@ -134,18 +134,18 @@ namespace LineDraw
             DrawLine(spriteBatch, width, color, new Vector2(Rec.X, Rec.Y + Rec.Height), new Vector2(Rec.X, Rec.Y));
         }
 
-        public static void DrawRectangle(SpriteBatch spriteBatch, float width, Color color, Rectangle Rec, float roation)
+        public static void DrawRectangle(SpriteBatch spriteBatch, float width, Color color, Rectangle Rec, float rotation)
         {
             Vector2 Center = new Vector2(Rec.Center.X, Rec.Center.Y);
-            DrawRectangle(spriteBatch, width, color, Rec, roation, Center);
+            DrawRectangle(spriteBatch, width, color, Rec, rotation, Center);
         }
 
-        public static void DrawRectangle(SpriteBatch spriteBatch, float width, Color color, Rectangle Rec, float Roation, Vector2 Center)
+        public static void DrawRectangle(SpriteBatch spriteBatch, float width, Color color, Rectangle Rec, float Rotation, Vector2 Center)
         {
-            DrawLine(spriteBatch, width, color, RotatePoint(Center, Roation, new Vector2(Rec.X, Rec.Y)), RotatePoint(Center, Roation, new Vector2(Rec.X + Rec.Width, Rec.Y)));
-            DrawLine(spriteBatch, width, color, RotatePoint(Center, Roation, new Vector2(Rec.X + Rec.Width, Rec.Y)), RotatePoint(Center, Roation, new Vector2(Rec.X + Rec.Width, Rec.Y + Rec.Height)));
-            DrawLine(spriteBatch, width, color, RotatePoint(Center, Roation, new Vector2(Rec.X + Rec.Width, Rec.Y + Rec.Height)), RotatePoint(Center, Roation, new Vector2(Rec.X, Rec.Y + Rec.Height)));
-            DrawLine(spriteBatch, width, color, RotatePoint(Center, Roation, new Vector2(Rec.X, Rec.Y + Rec.Height)), RotatePoint(Center, Roation, new Vector2(Rec.X, Rec.Y)));
+            DrawLine(spriteBatch, width, color, RotatePoint(Center, Rotation, new Vector2(Rec.X, Rec.Y)), RotatePoint(Center, Rotation, new Vector2(Rec.X + Rec.Width, Rec.Y)));
+            DrawLine(spriteBatch, width, color, RotatePoint(Center, Rotation, new Vector2(Rec.X + Rec.Width, Rec.Y)), RotatePoint(Center, Rotation, new Vector2(Rec.X + Rec.Width, Rec.Y + Rec.Height)));
+            DrawLine(spriteBatch, width, color, RotatePoint(Center, Rotation, new Vector2(Rec.X + Rec.Width, Rec.Y + Rec.Height)), RotatePoint(Center, Rotation, new Vector2(Rec.X, Rec.Y + Rec.Height)));
+            DrawLine(spriteBatch, width, color, RotatePoint(Center, Rotation, new Vector2(Rec.X, Rec.Y + Rec.Height)), RotatePoint(Center, Rotation, new Vector2(Rec.X, Rec.Y)));
         }
 
         public static void DrawSolidRectangle(SpriteBatch spriteBatch, Color color, Rectangle Rec)
@@ -158,15 +158,15 @@ namespace LineDraw
             DrawLine(spriteBatch, width, color, new Vector2(Rec.Center.X, Rec.Bottom), new Vector2(Rec.Center.X, Rec.Top));
         }
 
-        public static void DrawSolidRectangle(SpriteBatch spriteBatch, Color color, Rectangle Rec, float Roation, Vector2 Center)
+        public static void DrawSolidRectangle(SpriteBatch spriteBatch, Color color, Rectangle Rec, float Rotation, Vector2 Center)
         {
             float width = Rec.Width;
-            DrawLine(spriteBatch, width, color, RotatePoint(Center, Roation, new Vector2(Rec.Center.X, Rec.Bottom)), RotatePoint(Center, Roation, new Vector2(Rec.Center.X, Rec.Top)));
+            DrawLine(spriteBatch, width, color, RotatePoint(Center, Rotation, new Vector2(Rec.Center.X, Rec.Bottom)), RotatePoint(Center, Rotation, new Vector2(Rec.Center.X, Rec.Top)));
         }
 
-        public static void DrawSolidRectangle(SpriteBatch spriteBatch, Color color, Rectangle Rec, float Roation)
+        public static void DrawSolidRectangle(SpriteBatch spriteBatch, Color color, Rectangle Rec, float Rotation)
         {
-            DrawSolidRectangle(spriteBatch, color, Rec, Roation, new Vector2(Rec.Center.X, Rec.Center.Y));
+            DrawSolidRectangle(spriteBatch, color, Rec, Rotation, new Vector2(Rec.Center.X, Rec.Center.Y));
         }
 
         public static void DrawCircle(SpriteBatch spriteBatch, float width, Color color, Vector2 Position, float Radius, int Sides)
@@ -337,15 +337,15 @@ namespace LineDraw
             DrawEllipse(spriteBatch, width, color, Origin, Axis, sides);
         }
 
-        public static void DrawEllipse(SpriteBatch spriteBatch, float width, Color color, Rectangle Rec, float roation, int sides)
+        public static void DrawEllipse(SpriteBatch spriteBatch, float width, Color color, Rectangle Rec, float rotation, int sides)
         {
-            DrawEllipse(spriteBatch, width, color, Rec, roation, Vector2.Zero, sides);
+            DrawEllipse(spriteBatch, width, color, Rec, rotation, Vector2.Zero, sides);
         }
 
         /// <summary>
         /// A zero RotCenter rotates the ellipse about the rectangle's centre.
         /// </summary>
-        public static void DrawEllipse(SpriteBatch spriteBatch, float width, Color color, Rectangle Rec, float roation, Vector2 RotCenter, int Sides)
+        public static void DrawEllipse(SpriteBatch spriteBatch, float width, Color color, Rectangle Rec, float rotation, Vector2 RotCenter, int Sides)
         {
             Vector2 Origin = Vector2.Zero;
             Vector2 Axis = Vector2.Zero;
@@ -357,7 +357,7 @@ namespace LineDraw
             Axis.Y = Rec.Height / 2f;
 
             //Position & Axis
-            DrawEllipse(spriteBatch, width, color, Origin, Axis, roation, RotCenter, Sides);
+            DrawEllipse(spriteBatch, width, color, Origin, Axis, rotation, RotCenter, Sides);
         }
 
         /// <summary>
