@@ -179,11 +179,11 @@ namespace LineDraw
             // short, and the closing segment returns to Start.
             if (Sides < 3) Sides = 36;
 
-            float sides = 360f / Sides;
+            float degreesPerSide = 360f / Sides;
 
             for (int i = 1; i < Sides; i++)
             {
-                temp = AngleToV2(i * sides, Radius);
+                temp = AngleToV2(i * degreesPerSide, Radius);
                 DrawLine2(spriteBatch, width, color, Position + last, Position + temp);
                 last = temp;
             }
@@ -241,7 +241,7 @@ namespace LineDraw
 
             // Each outer segment covers Arc/Sides degrees. For example, an arc of 90 with 12 sides
             // gives 7.5° steps.
-            float sides = Arc / Sides;
+            float degreesPerSide = Arc / Sides;
             // Arc and Rotation are in degrees. The arc spans Rotation - Arc/2 to Rotation + Arc/2,
             // so it is centred on Rotation.
             Vector2 last = AngleToV2(Rotation - Arc / 2, OuterRadius);
@@ -262,7 +262,7 @@ namespace LineDraw
 
             for (int i = 1; i < Sides; i++)
             {
-                NextPoint = AngleToV2(i * sides + (Rotation - Arc / 2), OuterRadius);
+                NextPoint = AngleToV2(i * degreesPerSide + (Rotation - Arc / 2), OuterRadius);
                 DrawLine(spriteBatch, width, color, Position + Start, Position + NextPoint);
                 Start = NextPoint;
             }
@@ -277,12 +277,12 @@ namespace LineDraw
             Vector2 last = Start;
             if (Sides < 3) Sides = 36;
 
-            float sides = 360f / Sides;
+            float degreesPerSide = 360f / Sides;
 
             for (int i = 1; i < Sides; i++)
             {
                 // A length of 1 leaves Axis as the two radii.
-                temp = AngleToEllipseV2(i * sides, 1, Axis);
+                temp = AngleToEllipseV2(i * degreesPerSide, 1, Axis);
                 DrawLine2(spriteBatch, width, color, Position + last, Position + temp);
                 last = temp;
             }
@@ -310,11 +310,11 @@ namespace LineDraw
             Vector2 last = Start;
             if (Sides < 3) Sides = 36;
 
-            float sides = 360f / Sides;
+            float degreesPerSide = 360f / Sides;
 
             for (int i = 1; i < Sides; i++)
             {
-                temp = RotatePoint(origin, Rotation, AngleToEllipseV2(i * sides, 1, Axis));
+                temp = RotatePoint(origin, Rotation, AngleToEllipseV2(i * degreesPerSide, 1, Axis));
                 DrawLine2(spriteBatch, width, color, Position + last, Position + temp);
                 last = temp;
             }
@@ -391,12 +391,12 @@ namespace LineDraw
 
         public static float V2ToAngle(Vector2 startPoint, Vector2 endPoint)
         {
-            float theta = startPoint.X - endPoint.X;
-            float phi = startPoint.Y - endPoint.Y;
+            float deltaX = startPoint.X - endPoint.X;
+            float deltaY = startPoint.Y - endPoint.Y;
 
             // The result is in degrees, from -180 to 180. It is the direction from endPoint toward
             // startPoint.
-            return (float)(Math.Atan2(phi, theta) * 180 / Math.PI);
+            return (float)(Math.Atan2(deltaY, deltaX) * 180 / Math.PI);
         }
 
         /// <summary>
