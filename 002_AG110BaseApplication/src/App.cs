@@ -11,7 +11,7 @@ namespace AG110_BaseApplication
 
         public App()
         {
-            GraphicsDeviceManager graphics = new GraphicsDeviceManager(this);
+            new GraphicsDeviceManager(this);
             Content.RootDirectory = "Content";
         }
 

@@ -49,7 +49,7 @@ namespace LineDraw
 
         public static void MoveTo(Vector2 endPoint)
         {
-            _lineStart = new Vector2(endPoint.X, endPoint.Y);
+            _lineStart = endPoint;
             _shouldMoveTo = true;
         }
 
@@ -60,14 +60,14 @@ namespace LineDraw
                 if (_lineStart == new Vector2()) _lineStart = Vector2.Zero;
                 // Each stored line captures the current width and colour. A later LineStyle call
                 // affects only lines added after it.
-                _lines = new List<Line>() { new Line(_lineStart, endPoint, (float)_lineWidth, _lineColor) };
+                _lines = new List<Line>() { new Line(_lineStart, endPoint, _lineWidth, _lineColor) };
             }
             else
             {
                 // After MoveTo, or on a path emptied by Clear, the new line starts at _lineStart.
                 // Otherwise it continues from the end of the last stored line.
                 Vector2 lastPoint = _shouldMoveTo || _lines.Count == 0 ? _lineStart : _lines[_lines.Count - 1].endPoint;
-                _lines.Add(new Line(lastPoint, endPoint, (float)_lineWidth, _lineColor));
+                _lines.Add(new Line(lastPoint, endPoint, _lineWidth, _lineColor));
             }
 
             // MoveTo applies only to the next LineTo.
@@ -190,14 +190,13 @@ namespace LineDraw
             DrawLine2(spriteBatch, width, color, Position + last, Position + Start);
         }
 
-        public static void DrawSolidCircle(SpriteBatch spriteBatch, Color color, Vector2 Center, float RadiusIN)
+        public static void DrawSolidCircle(SpriteBatch spriteBatch, Color color, Vector2 Center, float Radius)
         {
             // A zero radius draws nothing. A negative radius is mirrored to its absolute value.
-            if (RadiusIN == 0)
+            if (Radius == 0)
                 return;
 
             Rectangle Rec = new Rectangle();
-            float Radius = RadiusIN;
 
             if (Radius < 0)
                 Radius = -Radius;
@@ -403,10 +402,8 @@ namespace LineDraw
         /// The angle is in degrees, and the point is rotated about Center. For example, Center
         /// (0,0), 90° and point (1,0) give (0,1), which is a quarter turn clockwise on screen.
         /// </summary>
-        public static Vector2 RotatePoint(Vector2 Center, float angle, Vector2 pointIN)
+        public static Vector2 RotatePoint(Vector2 Center, float angle, Vector2 point)
         {
-            Vector2 point = new Vector2(pointIN.X, pointIN.Y);
-
             float sin = (float)Math.Sin(MathHelper.ToRadians(angle));
             float cos = (float)Math.Cos(MathHelper.ToRadians(angle));
 
